@@ -141,7 +141,7 @@ namespace _2D_BlazorGame.Tests
             Shows(ViewRightOfStart);
         }
 
-        // the file names of the tiles drawn, row by row
+        // waits for the view: the file names of the tiles drawn, row by row
         private void Shows(string view) => page.WaitForAssertion(() => Assert.Equal(view, string.Join(' ', page.FindAll("img").Select(img => Path.GetFileNameWithoutExtension(img.GetAttribute("src"))))), Wait);
 
         // waits for whole lines in the dialogue: a line written char by char is whole once the game has gone past it
