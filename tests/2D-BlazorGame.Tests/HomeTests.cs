@@ -41,7 +41,7 @@ namespace _2D_BlazorGame.Tests
             Shows(StartView);
             See("The immune system quiz maze!");
             See("Your mission is to first find spot #1. It'll tell you everything else.");
-            Assert.Contains(JSInterop.Invocations, call => call.Identifier == "audioPlayer.loop" && call.Arguments.SequenceEqual(new object?[] { "music/background_music.mp3", 0.05 }));
+            Played("audioPlayer.loop", "music/background_music.mp3", 0.05);
             JSInterop.VerifyFocusAsyncInvoke(); // keys reach the page without a click
         }
 
@@ -112,8 +112,8 @@ namespace _2D_BlazorGame.Tests
         public void TheFullRouteWinsTheGame()
         {
             TakeKey(ToSpot1, "You're holding the key to >< gate!");
-            Assert.Contains(JSInterop.Invocations, call => call.Identifier == "audioPlayer.stop" && call.Arguments.SequenceEqual(new object?[] { "music/background_music.mp3" }));
-            Assert.Contains(JSInterop.Invocations, call => call.Identifier == "audioPlayer.loop" && call.Arguments.SequenceEqual(new object?[] { "music/ending.wav", 0.25 }));
+            Played("audioPlayer.stop", "music/background_music.mp3");
+            Played("audioPlayer.loop", "music/ending.wav", 0.25);
             PassGate(ToGate1, "macrophages");
             Walk("U");
             Shows("Background Wall Wall Background PlayerSymbol Wall Wall _gate_a Wall"); // the open gate below the player
@@ -135,11 +135,14 @@ namespace _2D_BlazorGame.Tests
             Answer("1");
             See("The immune system quiz maze!");
             Assert.Contains(said, text => text.Contains("Congrats! You made it through the final challenge!"));
-            Assert.Contains(JSInterop.Invocations, call => call.Identifier == "audioPlayer.loop" && call.Arguments.SequenceEqual(new object?[] { "music/ending.wav", 0.1 }));
+            Played("audioPlayer.loop", "music/ending.wav", 0.1);
             Shows(StartView);
             Walk("ER");
             Shows(ViewRightOfStart);
         }
+
+        // the page asked the browser's audio player for this call
+        private void Played(string call, params object?[] arguments) => Assert.Contains(JSInterop.Invocations, invocation => invocation.Identifier == call && invocation.Arguments.SequenceEqual(arguments));
 
         // waits for the view: the file names of the tiles drawn, row by row
         private void Shows(string view) => page.WaitForAssertion(() => Assert.Equal(view, string.Join(' ', page.FindAll("img").Select(img => Path.GetFileNameWithoutExtension(img.GetAttribute("src"))))), Wait);
