@@ -1,4 +1,3 @@
-using System.Collections.Concurrent;
 using _2D_BlazorGame.Components;
 using _2D_BlazorGame.Components.Pages;
 using Bunit;
@@ -14,6 +13,9 @@ namespace _2D_BlazorGame.Tests
         private const string StartView = "Wall Wall Wall Wall PlayerSymbol Background Wall Wall Wall";
         private const string ViewRightOfStart = "Wall Wall Wall Background PlayerSymbol Background Wall Wall Background";
 
+        // from the start onto 7
+        private const string StartToSpot7 = "RRDDDRRUUUUULLLLLLLLDLLUUU";
+
         // the full route of ../shared/jobs.md, each leg from where the last one ended; E presses Enter at a gate passed through
         private const string ToSpot1 = "RRDDDRRUUUUULLLLLLLLDLLLLDLLUUUUUU";
         private const string ToGate1 = "DDDDDDRRURRDDDDDDRD";
@@ -25,6 +27,7 @@ namespace _2D_BlazorGame.Tests
         private const string ToSpot6 = "RRRRRRRDDRRRRRDDRRRRRRDDDDRERDDDDDDDDDLLLLLLUURRRRUUUU";
         private const string ToGate3 = "DDDDLLLLDDRRRRRRUUUUUUR";
         private const string ToSpot7 = "LUUULELDLLDDDDLLLLLLLLUULLUUUULLUUU";
+        private const string Spot7ToGate3 = "DDRRDDDDRRDDRRRRRRRRUUUURRURERDDDR"; // from below 7, back the way ToSpot7 came
 
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
         private readonly IRenderedComponent<Home> page;
@@ -73,7 +76,7 @@ namespace _2D_BlazorGame.Tests
         [Fact]
         public void APlaceNotUnlockedPutsThePlayerBack()
         {
-            Walk("RRDDDRRUUUUULLLLLLLLDLLUUU"); // onto 7
+            Walk(StartToSpot7);
             See("Visit 1 first!");
             Shows("Wall 7 Wall Wall PlayerSymbol Wall Wall Background Wall");
         }
@@ -91,6 +94,9 @@ namespace _2D_BlazorGame.Tests
             Answer("x");
             See("Invalid, try again!");
             See("Would you like to receive the key? Type 1 for yes, 2 for no.");
+            Answer("2");
+            See("Ok, bye!");
+            Shows("Wall Background Wall Wall PlayerSymbol Wall Wall Background Wall"); // stepped off again, two below 1
         }
 
         [Fact]
@@ -106,6 +112,8 @@ namespace _2D_BlazorGame.Tests
             Shows("Wall Wall Wall Background PlayerSymbol 2 Wall Wall Wall"); // stepped back, left of 2
             Answer("4");
             See("Invalid, try again!");
+            WinQuiz(string.Empty, "Congrats! The host survived!", "2", "1", "3");
+            Shows("Wall Wall Wall Background PlayerSymbol Background Wall Wall Wall"); // stepped back twice, two left of 2
         }
 
         [Fact]
@@ -123,22 +131,24 @@ namespace _2D_BlazorGame.Tests
             WinQuiz(ToSpot4, "Congrats! The host survived streptococcus agalactiae colony!", "1", "3", "1", "3");
             TakeKey(ToSpot5, "You're holding the key to }{ gate, head to #6 next to grab the antibody recipe!");
             TakeKey(ToSpot6, "You're holding the antibody recipe!");
-            PassGate(ToGate3, "B-cells");
+            Walk(ToGate3[..^1] + ToSpot7[1..]); // past the closed }{ gate, onto 7
+            See("Visit }{ first!");
+            PassGate(Spot7ToGate3, "B-cells");
             Walk(ToSpot7);
             foreach (string answer in new[] { "3", "1", "1", "2", "5", "2", "4", "2", "4" })
             {
                 Answer(answer);
             }
-            var said = new ConcurrentQueue<string>(); // the win is said just before the restart clears it
-            var dialogue = page.FindComponent<Dialogue>();
-            dialogue.OnMarkupUpdated += (sender, args) => said.Enqueue(dialogue.Markup);
             Answer("1");
-            See("The immune system quiz maze!");
-            Assert.Contains(said, text => text.Contains("Congrats! You made it through the final challenge!"));
+            See("Congrats! You made it through the final challenge!");
             Played("audioPlayer.loop", "music/ending.wav", 0.1);
+            Walk("E"); // the restart waits for Enter
+            See("The immune system quiz maze!");
             Shows(StartView);
-            Walk("ER");
+            Walk("R");
             Shows(ViewRightOfStart);
+            Walk(StartToSpot7[1..]);
+            See("Visit 1 first!"); // the restart took the keys, medals and open gates
         }
 
         // the page asked the browser's audio player for this call

@@ -154,6 +154,8 @@ namespace _2D_BlazorGame.Game
             Audio.Volume = 0.05; // volume of audio player
             Audio.LoopMusic("music/background_music.mp3"); // start playing background music
             wallhealth = 10;
+            key_one = activate1 = medal1 = key_two = activate2 = medal2 = key_three = key_four = activate3 = false; // no keys, medals or open gates
+            InitializeTiles(); // the gates closed again
 
             Dialogue.Clear();
             Dialogue.WriteLine($"The immune system quiz maze!\nBy a Dr. Jane Sample\nYour mission is to first find spot #1. It'll tell you everything else.");
@@ -538,7 +540,7 @@ namespace _2D_BlazorGame.Game
             }
             else if (ch == '7')
             {
-                if (key_four == true)
+                if (activate3 == true)
                 {
                     await program7();
                 }
@@ -653,7 +655,7 @@ namespace _2D_BlazorGame.Game
                 int lastcol = PlayerColumn;
                 PlayerRow = lastrow;
                 PlayerColumn = lastcol;
-                program1();
+                await program1();
             }
         }
 
@@ -701,7 +703,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program2();
+                        await program2();
                     }
                     else if (pt2 == "1")
                     {
@@ -711,7 +713,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program2();
+                        await program2();
                     }
                     else if (pt2 == "4")
                     {
@@ -721,7 +723,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program2();
+                        await program2();
                     }
                     else
                     {
@@ -731,7 +733,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program2();
+                        await program2();
                     }
                 }
                 else if (pt1 == "2")
@@ -742,7 +744,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    program2();
+                    await program2();
                 }
                 else
                 {
@@ -752,7 +754,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    program2();
+                    await program2();
                 }
             }
 
@@ -764,7 +766,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                program2();
+                await program2();
             }
 
             else if (key1 == "3")
@@ -775,7 +777,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                program2();
+                await program2();
             }
             else
             {
@@ -785,7 +787,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                program2();
+                await program2();
             }
         }
         private async Task program3()
@@ -819,7 +821,7 @@ namespace _2D_BlazorGame.Game
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Invalid, try again!", 20);
                 Thread.Sleep(1000);
-                program3();
+                await program3();
             }
         }
         private async Task program4()
@@ -878,7 +880,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            program4();
+                            await program4();
                         }
                         else if (pt3 == "1")
                         {
@@ -888,7 +890,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            program4();
+                            await program4();
                         }
                         else if (pt3 == "4")
                         {
@@ -898,7 +900,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            program4();
+                            await program4();
                         }
                         else if (pt3 == "5")
                         {
@@ -908,7 +910,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            program4();
+                            await program4();
                         }
                         else
                         {
@@ -918,7 +920,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            program4();
+                            await program4();
                         }
                     }
                     else if (pt2 == "2")
@@ -929,7 +931,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program4();
+                        await program4();
                     }
                     else if (pt2 == "3")
                     {
@@ -939,7 +941,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program4();
+                        await program4();
                     }
                     else
                     {
@@ -949,7 +951,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program4();
+                        await program4();
                     }
                 }
                 else if (pt1 == "2")
@@ -960,7 +962,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    program4();
+                    await program4();
                 }
 
                 else if (pt1 == "1")
@@ -971,7 +973,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    program4();
+                    await program4();
                 }
 
                 else if (pt1 == "4")
@@ -982,7 +984,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    program4();
+                    await program4();
                 }
                 else
                 {
@@ -992,7 +994,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    program4();
+                    await program4();
                 }
             }
             else if (key1 == "2")
@@ -1003,7 +1005,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                program4();
+                await program4();
             }
             else
             {
@@ -1013,7 +1015,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                program4();
+                await program4();
             }
         }
         private async Task program5()
@@ -1047,7 +1049,7 @@ namespace _2D_BlazorGame.Game
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Invalid, try again!", 20);
                 Thread.Sleep(1000);
-                program5();
+                await program5();
             }
         }
         private async Task program6()
@@ -1081,7 +1083,7 @@ namespace _2D_BlazorGame.Game
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Invalid, try again!", 20);
                 Thread.Sleep(1000);
-                program6();
+                await program6();
             }
         }
         private async Task program7()
@@ -1177,7 +1179,7 @@ namespace _2D_BlazorGame.Game
                                                     Audio.Volume = 0.1; // volume of audio player
                                                     Audio.LoopMusic("music/ending.wav"); // start playing ending music
                                                     Thread.Sleep(2000);
-                                                    Dialogue.ReadLine();
+                                                    await Dialogue.ReadLine();
                                                     InitializeGame();
                                                 }
                                                 else if (pt10 == "2")
@@ -1188,7 +1190,7 @@ namespace _2D_BlazorGame.Game
                                                     PlayerRow = temprow;
                                                     PlayerColumn = tempcol;
                                                     Thread.Sleep(1000);
-                                                    program7();
+                                                    await program7();
                                                 }
                                                 else
                                                 {
@@ -1198,7 +1200,7 @@ namespace _2D_BlazorGame.Game
                                                     PlayerRow = temprow;
                                                     PlayerColumn = tempcol;
                                                     Thread.Sleep(1000);
-                                                    program7();
+                                                    await program7();
                                                 }
                                             }
                                             else if (pt9 == "2")
@@ -1209,7 +1211,7 @@ namespace _2D_BlazorGame.Game
                                                 PlayerRow = temprow;
                                                 PlayerColumn = tempcol;
                                                 Thread.Sleep(1000);
-                                                program7();
+                                                await program7();
                                             }
                                             else if (pt9 == "3")
                                             {
@@ -1219,7 +1221,7 @@ namespace _2D_BlazorGame.Game
                                                 PlayerRow = temprow;
                                                 PlayerColumn = tempcol;
                                                 Thread.Sleep(1000);
-                                                program7();
+                                                await program7();
                                             }
                                             else if (pt9 == "1")
                                             {
@@ -1229,7 +1231,7 @@ namespace _2D_BlazorGame.Game
                                                 PlayerRow = temprow;
                                                 PlayerColumn = tempcol;
                                                 Thread.Sleep(1000);
-                                                program7();
+                                                await program7();
                                             }
                                             else
                                             {
@@ -1239,7 +1241,7 @@ namespace _2D_BlazorGame.Game
                                                 PlayerRow = temprow;
                                                 PlayerColumn = tempcol;
                                                 Thread.Sleep(1000);
-                                                program7();
+                                                await program7();
                                             }
                                         }
                                         else if (pt8 == "1")
@@ -1250,7 +1252,7 @@ namespace _2D_BlazorGame.Game
                                             PlayerRow = temprow;
                                             PlayerColumn = tempcol;
                                             Thread.Sleep(1000);
-                                            program7();
+                                            await program7();
                                         }
                                         else if (pt8 == "3")
                                         {
@@ -1260,7 +1262,7 @@ namespace _2D_BlazorGame.Game
                                             PlayerRow = temprow;
                                             PlayerColumn = tempcol;
                                             Thread.Sleep(1000);
-                                            program7();
+                                            await program7();
                                         }
                                         else
                                         {
@@ -1270,7 +1272,7 @@ namespace _2D_BlazorGame.Game
                                             PlayerRow = temprow;
                                             PlayerColumn = tempcol;
                                             Thread.Sleep(1000);
-                                            program7();
+                                            await program7();
                                         }
                                     }
                                     else if (pt7 == "2")
@@ -1281,7 +1283,7 @@ namespace _2D_BlazorGame.Game
                                         PlayerRow = temprow;
                                         PlayerColumn = tempcol;
                                         Thread.Sleep(1000);
-                                        program7();
+                                        await program7();
                                     }
                                     else if (pt7 == "3")
                                     {
@@ -1291,7 +1293,7 @@ namespace _2D_BlazorGame.Game
                                         PlayerRow = temprow;
                                         PlayerColumn = tempcol;
                                         Thread.Sleep(1000);
-                                        program7();
+                                        await program7();
                                     }
                                     else if (pt7 == "1")
                                     {
@@ -1301,7 +1303,7 @@ namespace _2D_BlazorGame.Game
                                         PlayerRow = temprow;
                                         PlayerColumn = tempcol;
                                         Thread.Sleep(1000);
-                                        program7();
+                                        await program7();
                                     }
                                     else
                                     {
@@ -1311,7 +1313,7 @@ namespace _2D_BlazorGame.Game
                                         PlayerRow = temprow;
                                         PlayerColumn = tempcol;
                                         Thread.Sleep(1000);
-                                        program7();
+                                        await program7();
                                     }
                                 }
                                 else if (pt6 == "1")
@@ -1322,7 +1324,7 @@ namespace _2D_BlazorGame.Game
                                     PlayerRow = temprow;
                                     PlayerColumn = tempcol;
                                     Thread.Sleep(1000);
-                                    program7();
+                                    await program7();
                                 }
                                 else
                                 {
@@ -1332,7 +1334,7 @@ namespace _2D_BlazorGame.Game
                                     PlayerRow = temprow;
                                     PlayerColumn = tempcol;
                                     Thread.Sleep(1000);
-                                    program7();
+                                    await program7();
                                 }
                             }
                             else if (pt5 == "2")
@@ -1343,7 +1345,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                program7();
+                                await program7();
                             }
                             else if (pt5 == "3")
                             {
@@ -1353,7 +1355,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                program7();
+                                await program7();
                             }
                             else if (pt5 == "4")
                             {
@@ -1363,7 +1365,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                program7();
+                                await program7();
                             }
                             else if (pt5 == "1")
                             {
@@ -1373,7 +1375,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                program7();
+                                await program7();
                             }
                             else
                             {
@@ -1383,7 +1385,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                program7();
+                                await program7();
                             }
                         }
                         else if (pt4 == "1")
@@ -1394,7 +1396,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            program7();
+                            await program7();
                         }
                         else if (pt4 == "3")
                         {
@@ -1404,7 +1406,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            program7();
+                            await program7();
                         }
                         else
                         {
@@ -1414,7 +1416,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            program7();
+                            await program7();
                         }
                     }
                     else if (pt3 == "2")
@@ -1425,7 +1427,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program7();
+                        await program7();
                     }
                     else if (pt3 == "3")
                     {
@@ -1435,7 +1437,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program7();
+                        await program7();
                     }
                     else if (pt3 == "4")
                     {
@@ -1445,7 +1447,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program7();
+                        await program7();
                     }
                     else
                     {
@@ -1455,7 +1457,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        program7();
+                        await program7();
                     }
                 }
                 else if (pt2 == "2")
@@ -1466,7 +1468,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    program7();
+                    await program7();
                 }
                 else
                 {
@@ -1476,7 +1478,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    program7();
+                    await program7();
                 }
             }
             else if (key1 == "2")
@@ -1487,7 +1489,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                program7();
+                await program7();
             }
             else if (key1 == "1")
             {
@@ -1497,7 +1499,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                program7();
+                await program7();
             }
 
             else
@@ -1508,7 +1510,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                program7();
+                await program7();
             }
         }
         private async Task program8()
