@@ -191,14 +191,14 @@ namespace _2D_BlazorGame.Game
             }
             else if (ch == '1')
             {
-                await program1();
+                await Spot1();
 
             }
             else if (ch == '>')
             {
                 if (key_one == true)
                 {
-                    await program8();
+                    await ActivateMacrophages();
                 }
                 else if (key_one != true)
                 {
@@ -213,7 +213,7 @@ namespace _2D_BlazorGame.Game
             {
                 if (activate1 == true)
                 {
-                    await program2();
+                    await Boss1();
                 }
                 else if (activate1 != true && key_one == true)
                 {
@@ -236,7 +236,7 @@ namespace _2D_BlazorGame.Game
             {
                 if (medal1 == true)
                 {
-                    await program3();
+                    await Spot3();
                 }
                 else if (key_one != true)
                 {
@@ -267,7 +267,7 @@ namespace _2D_BlazorGame.Game
             {
                 if (key_two == true)
                 {
-                    await program9();
+                    await ActivateNeutrophils();
                 }
                 else if (key_one != true)
                 {
@@ -306,7 +306,7 @@ namespace _2D_BlazorGame.Game
             {
                 if (activate2 == true)
                 {
-                    await program4();
+                    await Boss2();
                 }
                 else if (key_one != true)
                 {
@@ -353,7 +353,7 @@ namespace _2D_BlazorGame.Game
             {
                 if (medal2 == true)
                 {
-                    await program5();
+                    await Spot5();
                 }
                 else if (key_one != true)
                 {
@@ -408,7 +408,7 @@ namespace _2D_BlazorGame.Game
             {
                 if (key_three == true)
                 {
-                    await program6();
+                    await Spot6();
                 }
                 else if (key_one != true)
                 {
@@ -471,7 +471,7 @@ namespace _2D_BlazorGame.Game
             {
                 if (key_four == true)
                 {
-                    await program10();
+                    await ActivateBCells();
                 }
                 else if (key_one != true)
                 {
@@ -542,7 +542,7 @@ namespace _2D_BlazorGame.Game
             {
                 if (activate3 == true)
                 {
-                    await program7();
+                    await Boss3();
                 }
                 else if (key_one != true)
                 {
@@ -618,7 +618,7 @@ namespace _2D_BlazorGame.Game
                 }
             }
         }
-        private async Task program1()
+        private async Task Spot1()
         {
             Dialogue.Clear();
             Dialogue.WriteLine("Hi! You've gotten to spot #1. Welcome again!\nYou're a T-cell, the commander cell for immune system cells, and your ultimate goal is to save the host from death.\nYour next mission is to find this gate to activate the macrophages: >< and open it up with a key, found here.\nWould you like to receive the key? Type 1 for yes, 2 for no.");
@@ -655,11 +655,11 @@ namespace _2D_BlazorGame.Game
                 int lastcol = PlayerColumn;
                 PlayerRow = lastrow;
                 PlayerColumn = lastcol;
-                await program1();
+                await Spot1();
             }
         }
 
-        private async Task program2()
+        private async Task Boss1()
         {
             Dialogue.Clear();
             Dialogue.WriteLine("BOSS 1: E. COLI COLONY");
@@ -703,7 +703,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program2();
+                        await Boss1();
                     }
                     else if (pt2 == "1")
                     {
@@ -713,7 +713,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program2();
+                        await Boss1();
                     }
                     else if (pt2 == "4")
                     {
@@ -723,7 +723,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program2();
+                        await Boss1();
                     }
                     else
                     {
@@ -733,7 +733,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program2();
+                        await Boss1();
                     }
                 }
                 else if (pt1 == "2")
@@ -744,7 +744,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    await program2();
+                    await Boss1();
                 }
                 else
                 {
@@ -754,7 +754,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    await program2();
+                    await Boss1();
                 }
             }
 
@@ -766,7 +766,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                await program2();
+                await Boss1();
             }
 
             else if (key1 == "3")
@@ -777,7 +777,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                await program2();
+                await Boss1();
             }
             else
             {
@@ -787,10 +787,10 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                await program2();
+                await Boss1();
             }
         }
-        private async Task program3()
+        private async Task Spot3()
         {
             Dialogue.Clear();
             Dialogue.WriteLine("Hi again! You've made it to spot #3, and you now need to get the key to activate neurophils: the ][ gate");
@@ -821,10 +821,10 @@ namespace _2D_BlazorGame.Game
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Invalid, try again!", 20);
                 Thread.Sleep(1000);
-                await program3();
+                await Spot3();
             }
         }
-        private async Task program4()
+        private async Task Boss2()
         {
             Dialogue.Clear();
             Dialogue.WriteLine("BOSS 2: STREPTOCOCCUS AGALACTIAE COLONY");
@@ -880,7 +880,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            await program4();
+                            await Boss2();
                         }
                         else if (pt3 == "1")
                         {
@@ -890,7 +890,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            await program4();
+                            await Boss2();
                         }
                         else if (pt3 == "4")
                         {
@@ -900,7 +900,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            await program4();
+                            await Boss2();
                         }
                         else if (pt3 == "5")
                         {
@@ -910,7 +910,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            await program4();
+                            await Boss2();
                         }
                         else
                         {
@@ -920,7 +920,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            await program4();
+                            await Boss2();
                         }
                     }
                     else if (pt2 == "2")
@@ -931,7 +931,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program4();
+                        await Boss2();
                     }
                     else if (pt2 == "3")
                     {
@@ -941,7 +941,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program4();
+                        await Boss2();
                     }
                     else
                     {
@@ -951,7 +951,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program4();
+                        await Boss2();
                     }
                 }
                 else if (pt1 == "2")
@@ -962,7 +962,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    await program4();
+                    await Boss2();
                 }
 
                 else if (pt1 == "1")
@@ -973,7 +973,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    await program4();
+                    await Boss2();
                 }
 
                 else if (pt1 == "4")
@@ -984,7 +984,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    await program4();
+                    await Boss2();
                 }
                 else
                 {
@@ -994,7 +994,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    await program4();
+                    await Boss2();
                 }
             }
             else if (key1 == "2")
@@ -1005,7 +1005,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                await program4();
+                await Boss2();
             }
             else
             {
@@ -1015,10 +1015,10 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                await program4();
+                await Boss2();
             }
         }
-        private async Task program5()
+        private async Task Spot5()
         {
             Dialogue.Clear();
             Dialogue.WriteLine("Hi again! You've made it to spot #5, and you now need to get the key to activate B-cells: the }{ gate");
@@ -1049,10 +1049,10 @@ namespace _2D_BlazorGame.Game
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Invalid, try again!", 20);
                 Thread.Sleep(1000);
-                await program5();
+                await Spot5();
             }
         }
-        private async Task program6()
+        private async Task Spot6()
         {
             Dialogue.Clear();
             Dialogue.WriteLine("Hi again! You've made it to spot #6, and you now need to get the antibody recipe to the B-cells before going to: the }{ gate");
@@ -1083,10 +1083,10 @@ namespace _2D_BlazorGame.Game
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Invalid, try again!", 20);
                 Thread.Sleep(1000);
-                await program6();
+                await Spot6();
             }
         }
-        private async Task program7()
+        private async Task Boss3()
         {
             Dialogue.Clear();
             Dialogue.WriteLine("BOSS 3: MYCOBACTERIUM TUBERCULOSIS COLONY");
@@ -1190,7 +1190,7 @@ namespace _2D_BlazorGame.Game
                                                     PlayerRow = temprow;
                                                     PlayerColumn = tempcol;
                                                     Thread.Sleep(1000);
-                                                    await program7();
+                                                    await Boss3();
                                                 }
                                                 else
                                                 {
@@ -1200,7 +1200,7 @@ namespace _2D_BlazorGame.Game
                                                     PlayerRow = temprow;
                                                     PlayerColumn = tempcol;
                                                     Thread.Sleep(1000);
-                                                    await program7();
+                                                    await Boss3();
                                                 }
                                             }
                                             else if (pt9 == "2")
@@ -1211,7 +1211,7 @@ namespace _2D_BlazorGame.Game
                                                 PlayerRow = temprow;
                                                 PlayerColumn = tempcol;
                                                 Thread.Sleep(1000);
-                                                await program7();
+                                                await Boss3();
                                             }
                                             else if (pt9 == "3")
                                             {
@@ -1221,7 +1221,7 @@ namespace _2D_BlazorGame.Game
                                                 PlayerRow = temprow;
                                                 PlayerColumn = tempcol;
                                                 Thread.Sleep(1000);
-                                                await program7();
+                                                await Boss3();
                                             }
                                             else if (pt9 == "1")
                                             {
@@ -1231,7 +1231,7 @@ namespace _2D_BlazorGame.Game
                                                 PlayerRow = temprow;
                                                 PlayerColumn = tempcol;
                                                 Thread.Sleep(1000);
-                                                await program7();
+                                                await Boss3();
                                             }
                                             else
                                             {
@@ -1241,7 +1241,7 @@ namespace _2D_BlazorGame.Game
                                                 PlayerRow = temprow;
                                                 PlayerColumn = tempcol;
                                                 Thread.Sleep(1000);
-                                                await program7();
+                                                await Boss3();
                                             }
                                         }
                                         else if (pt8 == "1")
@@ -1252,7 +1252,7 @@ namespace _2D_BlazorGame.Game
                                             PlayerRow = temprow;
                                             PlayerColumn = tempcol;
                                             Thread.Sleep(1000);
-                                            await program7();
+                                            await Boss3();
                                         }
                                         else if (pt8 == "3")
                                         {
@@ -1262,7 +1262,7 @@ namespace _2D_BlazorGame.Game
                                             PlayerRow = temprow;
                                             PlayerColumn = tempcol;
                                             Thread.Sleep(1000);
-                                            await program7();
+                                            await Boss3();
                                         }
                                         else
                                         {
@@ -1272,7 +1272,7 @@ namespace _2D_BlazorGame.Game
                                             PlayerRow = temprow;
                                             PlayerColumn = tempcol;
                                             Thread.Sleep(1000);
-                                            await program7();
+                                            await Boss3();
                                         }
                                     }
                                     else if (pt7 == "2")
@@ -1283,7 +1283,7 @@ namespace _2D_BlazorGame.Game
                                         PlayerRow = temprow;
                                         PlayerColumn = tempcol;
                                         Thread.Sleep(1000);
-                                        await program7();
+                                        await Boss3();
                                     }
                                     else if (pt7 == "3")
                                     {
@@ -1293,7 +1293,7 @@ namespace _2D_BlazorGame.Game
                                         PlayerRow = temprow;
                                         PlayerColumn = tempcol;
                                         Thread.Sleep(1000);
-                                        await program7();
+                                        await Boss3();
                                     }
                                     else if (pt7 == "1")
                                     {
@@ -1303,7 +1303,7 @@ namespace _2D_BlazorGame.Game
                                         PlayerRow = temprow;
                                         PlayerColumn = tempcol;
                                         Thread.Sleep(1000);
-                                        await program7();
+                                        await Boss3();
                                     }
                                     else
                                     {
@@ -1313,7 +1313,7 @@ namespace _2D_BlazorGame.Game
                                         PlayerRow = temprow;
                                         PlayerColumn = tempcol;
                                         Thread.Sleep(1000);
-                                        await program7();
+                                        await Boss3();
                                     }
                                 }
                                 else if (pt6 == "1")
@@ -1324,7 +1324,7 @@ namespace _2D_BlazorGame.Game
                                     PlayerRow = temprow;
                                     PlayerColumn = tempcol;
                                     Thread.Sleep(1000);
-                                    await program7();
+                                    await Boss3();
                                 }
                                 else
                                 {
@@ -1334,7 +1334,7 @@ namespace _2D_BlazorGame.Game
                                     PlayerRow = temprow;
                                     PlayerColumn = tempcol;
                                     Thread.Sleep(1000);
-                                    await program7();
+                                    await Boss3();
                                 }
                             }
                             else if (pt5 == "2")
@@ -1345,7 +1345,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                await program7();
+                                await Boss3();
                             }
                             else if (pt5 == "3")
                             {
@@ -1355,7 +1355,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                await program7();
+                                await Boss3();
                             }
                             else if (pt5 == "4")
                             {
@@ -1365,7 +1365,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                await program7();
+                                await Boss3();
                             }
                             else if (pt5 == "1")
                             {
@@ -1375,7 +1375,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                await program7();
+                                await Boss3();
                             }
                             else
                             {
@@ -1385,7 +1385,7 @@ namespace _2D_BlazorGame.Game
                                 PlayerRow = temprow;
                                 PlayerColumn = tempcol;
                                 Thread.Sleep(1000);
-                                await program7();
+                                await Boss3();
                             }
                         }
                         else if (pt4 == "1")
@@ -1396,7 +1396,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            await program7();
+                            await Boss3();
                         }
                         else if (pt4 == "3")
                         {
@@ -1406,7 +1406,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            await program7();
+                            await Boss3();
                         }
                         else
                         {
@@ -1416,7 +1416,7 @@ namespace _2D_BlazorGame.Game
                             PlayerRow = temprow;
                             PlayerColumn = tempcol;
                             Thread.Sleep(1000);
-                            await program7();
+                            await Boss3();
                         }
                     }
                     else if (pt3 == "2")
@@ -1427,7 +1427,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program7();
+                        await Boss3();
                     }
                     else if (pt3 == "3")
                     {
@@ -1437,7 +1437,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program7();
+                        await Boss3();
                     }
                     else if (pt3 == "4")
                     {
@@ -1447,7 +1447,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program7();
+                        await Boss3();
                     }
                     else
                     {
@@ -1457,7 +1457,7 @@ namespace _2D_BlazorGame.Game
                         PlayerRow = temprow;
                         PlayerColumn = tempcol;
                         Thread.Sleep(1000);
-                        await program7();
+                        await Boss3();
                     }
                 }
                 else if (pt2 == "2")
@@ -1468,7 +1468,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    await program7();
+                    await Boss3();
                 }
                 else
                 {
@@ -1478,7 +1478,7 @@ namespace _2D_BlazorGame.Game
                     PlayerRow = temprow;
                     PlayerColumn = tempcol;
                     Thread.Sleep(1000);
-                    await program7();
+                    await Boss3();
                 }
             }
             else if (key1 == "2")
@@ -1489,7 +1489,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                await program7();
+                await Boss3();
             }
             else if (key1 == "1")
             {
@@ -1499,7 +1499,7 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                await program7();
+                await Boss3();
             }
 
             else
@@ -1510,10 +1510,10 @@ namespace _2D_BlazorGame.Game
                 PlayerRow = temprow;
                 PlayerColumn = tempcol;
                 Thread.Sleep(1000);
-                await program7();
+                await Boss3();
             }
         }
-        private async Task program8()
+        private async Task ActivateMacrophages()
         {
             Dialogue.Clear();
             activate1 = true;
@@ -1521,7 +1521,7 @@ namespace _2D_BlazorGame.Game
             Tile['>'] = "tiles/kenny_dungeon/_gate_a.png";
             Dialogue.ReadLine();
         }
-        private async Task program9()
+        private async Task ActivateNeutrophils()
         {
             Dialogue.Clear();
             activate2 = true;
@@ -1529,7 +1529,7 @@ namespace _2D_BlazorGame.Game
             Tile[']'] = "tiles/kenny_dungeon/][_gate_a.png";
             Dialogue.ReadLine();
         }
-        private async Task program10()
+        private async Task ActivateBCells()
         {
             Dialogue.Clear();
             activate3 = true;
