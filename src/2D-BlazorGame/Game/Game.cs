@@ -640,10 +640,7 @@ namespace _2D_BlazorGame.Game
             {
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Ok, bye!", 10);
-                int lastRow = PlayerRow + 1;
-                int lastColumn = PlayerColumn;
-                PlayerRow = lastRow;
-                PlayerColumn = lastColumn;
+                PlayerRow += 1;
                 Thread.Sleep(1000);
             }
             else
@@ -651,10 +648,7 @@ namespace _2D_BlazorGame.Game
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Invalid, try again!", 20);
                 Thread.Sleep(1000);
-                int lastrow = PlayerRow + 1;
-                int lastcol = PlayerColumn;
-                PlayerRow = lastrow;
-                PlayerColumn = lastcol;
+                PlayerRow += 1;
                 await Spot1();
             }
         }
@@ -810,10 +804,7 @@ namespace _2D_BlazorGame.Game
             {
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Ok, bye!", 10);
-                int lastRow = PlayerRow + 1;
-                int lastColumn = PlayerColumn;
-                PlayerRow = lastRow;
-                PlayerColumn = lastColumn;
+                PlayerRow += 1;
                 Thread.Sleep(1000);
             }
             else
@@ -1038,10 +1029,7 @@ namespace _2D_BlazorGame.Game
             {
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Ok, bye!", 10);
-                int lastRow = PlayerRow;
-                int lastColumn = PlayerColumn + 1;
-                PlayerRow = lastRow;
-                PlayerColumn = lastColumn;
+                PlayerColumn += 1;
                 Thread.Sleep(1000);
             }
             else
@@ -1072,10 +1060,7 @@ namespace _2D_BlazorGame.Game
             {
                 Dialogue.Clear();
                 await Dialogue.WriteLineAsync("Ok, bye!", 10);
-                int lastRow = PlayerRow + 1;
-                int lastColumn = PlayerColumn;
-                PlayerRow = lastRow;
-                PlayerColumn = lastColumn;
+                PlayerRow += 1;
                 Thread.Sleep(1000);
             }
             else
