@@ -69,7 +69,7 @@ namespace _2D_BlazorGame.Game
                     }
                     else
                     {
-                        // no matching tile, draw the something to indicate an error
+                        // no matching tile, draw something to indicate an error
                         Dialogue.WriteLine($"Could not draw position ({row}, {col}). No Tile for character '{SymbolAt(row, col)}'");
                         Grid.SetTile("error.png", row, col);
                     }
@@ -144,7 +144,7 @@ namespace _2D_BlazorGame.Game
 
         }
 
-        public async void InitializeGame()
+        public void InitializeGame()
         {
             // reset the game state
             PlayerRow = 9; // player row
