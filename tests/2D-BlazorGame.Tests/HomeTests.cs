@@ -16,7 +16,7 @@ namespace _2D_BlazorGame.Tests
         // from the start onto 7
         private const string StartToSpot7 = "RRDDDRRUUUUULLLLLLLLDLLUUU";
 
-        // the full route of ../shared/jobs.md, each leg from where the last one ended; E presses Enter at a gate passed through
+        // the full route to the win, each leg from where the last one ended; E presses Enter at a gate passed through
         private const string ToSpot1 = "RRDDDRRUUUUULLLLLLLLDLLLLDLLUUUUUU";
         private const string ToGate1 = "DDDDDDRRURRDDDDDDRD";
         private const string ToSpot2 = "ULUUUUUURRDDDDRRDDRRRRRRRRUUUUUUUUULLLLUURRRRRR";

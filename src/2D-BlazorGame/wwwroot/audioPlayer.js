@@ -1,4 +1,4 @@
-// one looping <audio> a music file; a file the browser refuses to play before the player's first key press starts on it
+// one looping <audio> per music file; a file the browser refuses to play before the player's first key press starts on it
 window.audioPlayer = {
     tracks: {},
     loop(file, volume) {
